@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class Goal : MonoBehaviour
+{
+    public Team team;
+
+    void OnTriggerEnter2D(Collider2D col)
+    {
+        if (Singleton<GameManager>.Instance.gamestate != GameState.GamePlay)
+            return;
+
+        Vector3 directionToNewPosition = transform.InverseTransformPoint(Vector3.zero);
+
+        if (col.gameObject.CompareTag("BallDetect"))
+        {
+            if (col.transform.position.y >= 0.6f)
+            {//Avoid get goal whencollider with Character
+                if (team == Team.Left)
+                {
+                    Singleton<GameManager>.Instance.RightTeamGoal();
+                }
+                else
+                {
+                    Singleton<GameManager>.Instance.LeftTeamGoal();
+                }
+            }
+        }
+    }
+
+}
