@@ -27,7 +27,7 @@ public class Background : MonoBehaviour
 
         if (Type == ScaleType.Both)
             transform.localScale = new Vector3(worldScreenWidth / width, worldScreenHeight / heigth, 1f);
-        else if (Type == ScaleType.Width)
+        else if (Type == ScaleType.ScaleX)
             transform.localScale = new Vector3(worldScreenWidth / width, transform.localScale.y, 1f);
     }
 }

@@ -12,7 +12,7 @@ public enum Team
 
 public enum Role
 {
-    Goalkeeper,
+    GoalKeeper,
     Striker
 }
 
@@ -53,9 +53,4 @@ public enum GameMode
 {
     OnePlayer, // Versus AI
     TwoPlayer
-}
-
-public enum VideoLocation
-{
-    UnlockPlayer
 }

@@ -69,10 +69,12 @@ public class Promotion : Singleton<Promotion>
 
     void OnEnable()
     {
+        GameManager.onLevelCompleted += LoadRandomGame;
     }
 
     void OnDisable()
     {
+        GameManager.onLevelCompleted -= LoadRandomGame;
     }
 
     public void LoadJson()

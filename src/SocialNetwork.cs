@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using Plugin;
-using UnityEngine.SocialPlatforms;
-using UnityEngine.SocialPlatforms.Impl;
 using UnityEngine.UI;
 
 public class SocialNetwork : MonoBehaviour
