@@ -51,6 +51,8 @@ public abstract class GameTest : IDisposable
     {
         Host.Reset();
         Console.SetOut(m_Console);
+        if (Directory.Exists(data))
+            Directory.Delete(data, true);
         Assert.DoesNotContain("Exception", m_Output.ToString());
     }
 }

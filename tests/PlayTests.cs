@@ -69,6 +69,7 @@ public class PlayTests : GameTest
     public void JumpGoesTowardTheBallSwingsTheArmAndThrowsLater()
     {
         Run("click MainMenu BtnTwoPlayer");
+        Assert.Contains("[Audio] plays Jump", Run("click GameHud BtnLeftDown"));
         Assert.Contains("[Audio] plays Jump", Run("click GameHud BtnRightDown"));
 
         // CharacterR1 stands right of the ball, so it jumps left.
@@ -79,10 +80,17 @@ public class PlayTests : GameTest
         Assert.Equal(-400, Game.characterR1.hingeJoint2D.motor.motorSpeed);
         Run("wait 0.55");
         Assert.False(Game.characterR1.hingeJoint2D.useMotor);
+    }
 
-        Run("key Q", "key UpArrow", "wait 0.02");
+    [Fact]
+    public void KeysJumpTheirTeam()
+    {
+        Run("click MainMenu BtnTwoPlayer", "key Q", "wait 0.02");
         Assert.True(Game.characterL1.thisRigidbody.velocity.y > 0);
-        Assert.True(Game.characterR2.thisRigidbody.velocity.y > 0);
+        Assert.Equal(0, Game.characterR1.thisRigidbody.velocity.y);
+
+        Run("key UpArrow", "wait 0.02");
+        Assert.True(Game.characterR1.thisRigidbody.velocity.y > 0);
     }
 
     [Fact]
@@ -153,10 +161,13 @@ public class PlayTests : GameTest
         Assert.Contains("ball: (0.00, 2.00, 0.00)", State());
     }
 
-    string ScoreFifthGoal()
+    string ScoreFifthGoal(Team scorer)
     {
-        Game.scoreRightTeam = 4;
-        Run("move Ball(Clone) 0 1", "hit GoalLeft OnTriggerEnter2D Ball(Clone)");
+        if (scorer == Team.Left)
+            Game.scoreLeftTeam = 4;
+        else
+            Game.scoreRightTeam = 4;
+        Run("move Ball(Clone) 0 1", "hit " + (scorer == Team.Left ? "GoalRight" : "GoalLeft") + " OnTriggerEnter2D Ball(Clone)");
         Assert.Contains("state Goal", State());
         return Run("wait 2.6");
     }
@@ -165,7 +176,7 @@ public class PlayTests : GameTest
     public void TheFifthGoalEndsTheMatchAfterTheNewBallAndAsksForAPromotion()
     {
         Run("click MainMenu BtnTwoPlayer");
-        string output = ScoreFifthGoal() + Run("wait 0.4");
+        string output = ScoreFifthGoal(Team.Right) + Run("wait 0.4");
 
         Assert.Contains("[Audio] plays GameOver", output);
         Assert.Contains("-------------Cannot connect to server", output);
@@ -180,8 +191,11 @@ public class PlayTests : GameTest
     public void GameOverLeadsBackToTheMainMenu()
     {
         Run("click MainMenu BtnTwoPlayer");
-        ScoreFifthGoal();
-        Run("wait 0.4", "click GameOver BtnMainMenu", "wait 0.3");
+        ScoreFifthGoal(Team.Left);
+        Run("wait 0.4");
+        Assert.Contains("GameOver (winner Left)", State());
+
+        Run("click GameOver BtnMainMenu", "wait 0.3");
 
         Assert.Contains("panels: MainMenu\nmusic", State());
         Assert.Null(Game.currentBall);
