@@ -7,7 +7,6 @@ namespace IAPGame
 {
     public class IAPPack
     {
-        public string productId;
     }
 
     public class IAPController
@@ -21,7 +20,7 @@ namespace IAPGame
         public void BuyProductID(string productId)
         {
             Console.WriteLine("[IAP] buy " + productId + ": not paid");
-            onPurchaseFailed?.Invoke(new IAPPack { productId = productId });
+            onPurchaseFailed?.Invoke(new IAPPack());
         }
 
         public void RestorePurchases()

@@ -35,6 +35,6 @@ public class JSONObject
 
     public List<JSONObject> list
     {
-        get { return (m_Token is JObject o ? o.PropertyValues() : m_Token.Children()).Select(t => new JSONObject(t)).ToList(); }
+        get { return m_Token.Children().Select(t => new JSONObject(t)).ToList(); }
     }
 }

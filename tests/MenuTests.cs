@@ -56,7 +56,7 @@ public class MenuTests : GameTest
         Assert.Contains("[MobileNativeMessage] Notice ! Purchase failed!", Run("click MainMenu BtnNoAds"));
         Assert.False(Profile.Instance.RemoveAds);
 
-        IAPController.onPurchaseCompleted(new IAPPack { productId = GameConfig.PRODUCT_ID_NO_ADS });
+        IAPController.onPurchaseCompleted(new IAPPack());
         Assert.True(Profile.Instance.RemoveAds);
         Assert.Contains("[GoogleMobileAds] banner hidden", Output);
         Assert.DoesNotContain("interstitial", Run("click MainMenu BtnSetting"));
