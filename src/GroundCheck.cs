@@ -16,7 +16,7 @@ public class GroundCheck : MonoBehaviour
     {
         if (col.gameObject.CompareTag("Ground"))
         {
-            character.grounded = true;
+            character.grounded = false;
         }
     }
 }

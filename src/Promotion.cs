@@ -107,6 +107,12 @@ public class Promotion : Singleton<Promotion>
         {
             //lấy thông số enable
             bool enable = node.GetField("enable").b;
+            if (!enable)
+            {
+                // Promotions are off: an empty list shows no popup.
+                isLoaded = true;
+                return;
+            }
 
             //lấy danh sách games
             JSONObject games = node.GetField("games");
@@ -180,10 +186,10 @@ public class Promotion : Singleton<Promotion>
         if (www.error == null)
         {
             Debug.Log("IELoadGame Completed");
-            Texture tex = www.texture;
+            Texture2D tex = www.texture;
 
             // Pivot at the bottom-left corner.
-            Sprite sprite = Sprite.Create(www.texture, new Rect(0, 0, tex.width, tex.height), Vector2.zero);
+            Sprite sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), Vector2.zero);
             image.sprite = sprite;
 
             // The popup appears only after its image has loaded.
@@ -193,7 +199,7 @@ public class Promotion : Singleton<Promotion>
 
     private GamePromo RandomGame()
     {
-        List<GamePromo> list = ListAndroidGames();
+        List<GamePromo> list = IsIphonePlatform() ? ListIOSGames() : ListAndroidGames();
         if (list.Count > 0)
         {
             return list[Random.Range(0, list.Count)];
@@ -257,7 +263,7 @@ public class Promotion : Singleton<Promotion>
     void OnClickedYes()
     {
         string url = string.Empty;
-        url = ANDROIDURL + currentGame.androidID;
+        url = IsIphonePlatform() ? IOSURL + currentGame.iosID : ANDROIDURL + currentGame.androidID;
 
         Singleton<UnityAnalytics>.Instance.OnClickPromotion("YES");
         UnityEngine.Application.OpenURL(url);

@@ -95,6 +95,11 @@ public class UnityAdsManager : MonoBehaviour
              case ShowResult.Failed:
 				Debug.Log("Ad failed");
 				message = "Watching video is not complete!";
+
+                 if (onWatchVideoCompleted != null)
+                 {
+                     onWatchVideoCompleted(false);
+                 }
                  break;
          }
      }

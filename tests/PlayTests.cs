@@ -69,7 +69,12 @@ public class PlayTests : GameTest
     public void JumpGoesTowardTheBallSwingsTheArmAndThrowsLater()
     {
         Run("click MainMenu BtnTwoPlayer");
+        // CharacterL1's ground check leaves the ground, so it swings but stays down.
+        GroundCheck feet = new GameObject("Feet").AddComponent<GroundCheck>();
+        feet.character = Game.characterL1;
+        Host.Hit(feet.gameObject, "OnCollisionExit2D", Game.ground.gameObject);
         Assert.Contains("[Audio] plays Jump", Run("click GameHud BtnLeftDown"));
+        Assert.Equal(0, Game.characterL1.thisRigidbody.velocity.y);
         Assert.Contains("[Audio] plays Jump", Run("click GameHud BtnRightDown"));
 
         // CharacterR1 stands right of the ball, so it jumps left.
