@@ -39,12 +39,12 @@ public class Ball : MonoBehaviour
 
     void Update()
     {
-        if (Singleton<GameManager>.Instance.gamestate == GameState.GamePlay)
+        if (GameManager.Instance.gamestate == GameState.GamePlay)
         {
             // Only checked during play; leaving the court in any other state changes nothing.
             if (transform.position.x > 6.3f || transform.position.x < -6.3f)
             {
-                Singleton<GameManager>.Instance.ChangeGameState(GameState.OutOfBound, GameMode.OnePlayer);
+                GameManager.Instance.ChangeGameState(GameState.OutOfBound, GameMode.OnePlayer);
             }
         }
 

@@ -39,14 +39,14 @@ public class Character : MonoBehaviour
 
     public void SetupSkin()
     {
-        if(Singleton<GameManager>.Instance.gamemode == GameMode.TwoPlayer)
+        if(GameManager.Instance.gamemode == GameMode.TwoPlayer)
         {
             RandomSkin();
         } else
         {
             if(team == Team.Right)
             {
-                SetSkin(Singleton<SkinManager>.Instance.currentSkin);
+                SetSkin(SkinManager.Instance.currentSkin);
             }
             else
             {
@@ -58,14 +58,14 @@ public class Character : MonoBehaviour
 
     public void RandomSkin()
     {
-        Skin skin = Singleton<SkinManager>.Instance.RandomSkin(role, team);
+        Skin skin = SkinManager.Instance.RandomSkin(role, team);
         body.sprite = skin.body;
         arm.sprite = skin.arm;
     }
 
     public void SetSkin(int id)
     {
-        Skin skin = Singleton<SkinManager>.Instance.GetSkin(role, team, id);
+        Skin skin = SkinManager.Instance.GetSkin(role, team, id);
         body.sprite = skin.body;
         arm.sprite = skin.arm;
     }
@@ -89,7 +89,7 @@ public class Character : MonoBehaviour
         if (!isAI)
             return;
 
-        if (Singleton<GameManager>.Instance.gamestate != GameState.GamePlay)
+        if (GameManager.Instance.gamestate != GameState.GamePlay)
             return;
 
         Jump();
@@ -108,7 +108,7 @@ public class Character : MonoBehaviour
     {
         Vector2 force = new Vector2(1, 4);
 
-        float ballX = Singleton<GameManager>.Instance.currentBall.transform.position.x;
+        float ballX = GameManager.Instance.currentBall.transform.position.x;
         if(m_ThisTransform.position.x > ballX)
         {
             force = new Vector2(-1, 4);
@@ -147,7 +147,7 @@ public class Character : MonoBehaviour
         ResetArm();
         if (hasBall)
         {
-            Ball ball = Singleton<GameManager>.Instance.currentBall;
+            Ball ball = GameManager.Instance.currentBall;
             ball.OnThrow(team);
         }
        
@@ -215,7 +215,7 @@ public class Character : MonoBehaviour
         if (isCharacterSelect)
             return;
 
-        Ball ball = Singleton<GameManager>.Instance.currentBall;
+        Ball ball = GameManager.Instance.currentBall;
         Vector3 ballPos = ball.Position();
 
         if(!hasBall && (ball.teamCatching != team))

@@ -11,7 +11,7 @@ public class ChoosePlayer : MonoBehaviour
     public void OnVisible()
     {
         character.gameObject.SetActive(true);
-        character.SetSkin(Singleton<SkinManager>.Instance.currentSkin);
+        character.SetSkin(SkinManager.Instance.currentSkin);
 
         btnPlay.SetActive(true);
         btnWatchVideo.SetActive(false);
@@ -30,7 +30,7 @@ public class ChoosePlayer : MonoBehaviour
         SoundManager.Instance.PlaySfx(SoundType.Click);
 
         OnInvisible();
-        Singleton<GUIManager>.Instance.ShowMainMenu();
+        GUIManager.Instance.ShowMainMenu();
     }
 
     public void BtnPlay()
@@ -38,8 +38,8 @@ public class ChoosePlayer : MonoBehaviour
         SoundManager.Instance.PlaySfx(SoundType.Click);
 
         OnInvisible();
-        Singleton<GameManager>.Instance.ChangeGameState(GameState.GamePlay, GameMode.OnePlayer);
-        Singleton<UnityAnalytics>.Instance.OnStartMatch(GameMode.OnePlayer);
+        GameManager.Instance.ChangeGameState(GameState.GamePlay, GameMode.OnePlayer);
+        UnityAnalytics.Instance.OnStartMatch(GameMode.OnePlayer);
     }
 
     public void BtnWatchVideoAds()
@@ -48,17 +48,17 @@ public class ChoosePlayer : MonoBehaviour
 
         UnityAdsManager.Instance.ShowRewardedVideo(VideoLocation.UnlockPlayer);
 
-        Singleton<UnityAnalytics>.Instance.WatchVideoAds(Singleton<SkinManager>.Instance.currentSkin);
+        UnityAnalytics.Instance.WatchVideoAds(SkinManager.Instance.currentSkin);
     }
 
     public void BtnPrev()
     {
         SoundManager.Instance.PlaySfx(SoundType.Click);
 
-        if(Singleton<SkinManager>.Instance.currentSkin > 0)
+        if(SkinManager.Instance.currentSkin > 0)
         {
-            Singleton<SkinManager>.Instance.currentSkin--;
-            SelectSkin(Singleton<SkinManager>.Instance.currentSkin);
+            SkinManager.Instance.currentSkin--;
+            SelectSkin(SkinManager.Instance.currentSkin);
         }
     }
 
@@ -66,10 +66,10 @@ public class ChoosePlayer : MonoBehaviour
     {
         SoundManager.Instance.PlaySfx(SoundType.Click);
 
-        if (Singleton<SkinManager>.Instance.currentSkin < 5)
+        if (SkinManager.Instance.currentSkin < 5)
         {
-            Singleton<SkinManager>.Instance.currentSkin++;
-            SelectSkin(Singleton<SkinManager>.Instance.currentSkin);
+            SkinManager.Instance.currentSkin++;
+            SelectSkin(SkinManager.Instance.currentSkin);
         }
     }
 
@@ -80,7 +80,7 @@ public class ChoosePlayer : MonoBehaviour
 
         character.SetSkin(id);
 
-        if (Singleton<Profile>.Instance.IsUnlockSkin(id))
+        if (Profile.Instance.IsUnlockSkin(id))
         {
             btnPlay.SetActive(true);
             btnWatchVideo.SetActive(false);
@@ -99,7 +99,7 @@ public class ChoosePlayer : MonoBehaviour
         if (!result)
             return;
 
-        Singleton<Profile>.Instance.UnlockSkin(Singleton<SkinManager>.Instance.currentSkin);
+        Profile.Instance.UnlockSkin(SkinManager.Instance.currentSkin);
 
         btnPlay.SetActive(true);
         btnWatchVideo.SetActive(false);

@@ -35,49 +35,49 @@ public class GameHud : MonoBehaviour
 
     public void BtnLeftDown()
     {
-        if (Singleton<GameManager>.Instance.gamestate != GameState.GamePlay)
+        if (GameManager.Instance.gamestate != GameState.GamePlay)
             return;
 
         SoundManager.Instance.PlaySfx(SoundType.Jump);
 
-        Singleton<GameManager>.Instance.LeftTeamJump();
+        GameManager.Instance.LeftTeamJump();
     }
 
     public void BtnLeftUp()
     {
-        if (Singleton<GameManager>.Instance.gamestate != GameState.GamePlay)
+        if (GameManager.Instance.gamestate != GameState.GamePlay)
             return;
 
-        Singleton<GameManager>.Instance.LeftTeamThrowBall();
+        GameManager.Instance.LeftTeamThrowBall();
     }
 
     public void BtnRightDown()
     {
-        if (Singleton<GameManager>.Instance.gamestate != GameState.GamePlay)
+        if (GameManager.Instance.gamestate != GameState.GamePlay)
             return;
 
         SoundManager.Instance.PlaySfx(SoundType.Jump);
 
-        Singleton<GameManager>.Instance.RightTeamJump();
+        GameManager.Instance.RightTeamJump();
     }
 
     public void BtnRightUp()
     {
-        if (Singleton<GameManager>.Instance.gamestate != GameState.GamePlay)
+        if (GameManager.Instance.gamestate != GameState.GamePlay)
             return;
 
-        Singleton<GameManager>.Instance.RightTeamThrowBall();
+        GameManager.Instance.RightTeamThrowBall();
     }
 
     public void BtnPause()
     {
-        if (Singleton<GameManager>.Instance.gamestate != GameState.GamePlay)
+        if (GameManager.Instance.gamestate != GameState.GamePlay)
             return;
 
         SoundManager.Instance.PlaySfx(SoundType.Click);
 
-        Singleton<GameManager>.Instance.ChangeGameState(GameState.Pause);
-        Singleton<UnityAnalytics>.Instance.OnClickButton("BtnPause");
+        GameManager.Instance.ChangeGameState(GameState.Pause);
+        UnityAnalytics.Instance.OnClickButton("BtnPause");
 
         Plugin.AdmobController.instance.showInterstitialWithCount();
     }

@@ -47,7 +47,7 @@ public class GameManager : Singleton<GameManager>
 
     void Awake()
     {
-        Singleton<Profile>.Instance.Load();
+        Profile.Instance.Load();
         SetObjectsVisible(false);
         currentBall = null;
     }
@@ -130,7 +130,7 @@ public class GameManager : Singleton<GameManager>
 
         gamemode = mode;
 
-        Singleton<GUIManager>.Instance.gamehud.SetButtonVisivle(mode);
+        GUIManager.Instance.gamehud.SetButtonVisivle(mode);
         if(mode == GameMode.OnePlayer)
         {
             characterL2.isAI = true;
@@ -190,7 +190,7 @@ public class GameManager : Singleton<GameManager>
         UpdateScore();
         DelayReGoal();
         ChangeGameState(GameState.Goal);
-        Singleton<GUIManager>.Instance.gamehud.OnTextVisible(GameHud.TextAnimation.Goal);
+        GUIManager.Instance.gamehud.OnTextVisible(GameHud.TextAnimation.Goal);
 
         Plugin.AdmobController.instance.showInterstitialWithCount();
     }
@@ -205,7 +205,7 @@ public class GameManager : Singleton<GameManager>
         UpdateScore();
         DelayReGoal();
         ChangeGameState(GameState.Goal);
-        Singleton<GUIManager>.Instance.gamehud.OnTextVisible(GameHud.TextAnimation.Goal);
+        GUIManager.Instance.gamehud.OnTextVisible(GameHud.TextAnimation.Goal);
 
         Plugin.AdmobController.instance.showInterstitialWithCount();
     }
@@ -213,8 +213,8 @@ public class GameManager : Singleton<GameManager>
 
     public void UpdateScore()
     {
-        Singleton<GUIManager>.Instance.gamehud.txtLeftScore.text = scoreLeftTeam.ToString();
-        Singleton<GUIManager>.Instance.gamehud.txtRightScore.text = scoreRightTeam.ToString();
+        GUIManager.Instance.gamehud.txtLeftScore.text = scoreLeftTeam.ToString();
+        GUIManager.Instance.gamehud.txtRightScore.text = scoreRightTeam.ToString();
     }
 
     public void DelayReGoal()
@@ -256,7 +256,7 @@ public class GameManager : Singleton<GameManager>
     {
         yield return new WaitForSeconds(0.3f);
 
-        Singleton<GUIManager>.Instance.ShowGameOver(teamWin);
+        GUIManager.Instance.ShowGameOver(teamWin);
         onLevelCompleted();
     }
 
@@ -264,7 +264,7 @@ public class GameManager : Singleton<GameManager>
     {
         Time.timeScale = 0.2f;
         gameStart = false;
-        Singleton<GUIManager>.Instance.gamehud.OnTextVisible(GameHud.TextAnimation.OutOfBound);
+        GUIManager.Instance.gamehud.OnTextVisible(GameHud.TextAnimation.OutOfBound);
         Invoke("Reball", timeReGoal);
     }
 
@@ -290,17 +290,17 @@ public class GameManager : Singleton<GameManager>
         switch(state)
         {
             case GameState.GamePlay:
-                Singleton<GUIManager>.Instance.ShowGameHud();
+                GUIManager.Instance.ShowGameHud();
                 Play(mode);
                 break;
 
             case GameState.MainMenu:
                 SetObjectsVisible(false);
-                Singleton<GUIManager>.Instance.ShowMainMenu();
+                GUIManager.Instance.ShowMainMenu();
                 break;
 
             case GameState.Pause:
-                Singleton<GUIManager>.Instance.ShowPause(true);
+                GUIManager.Instance.ShowPause(true);
                 break;
 
             case GameState.GameOver:

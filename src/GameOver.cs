@@ -14,16 +14,16 @@ public class GameOver : MonoBehaviour
     {
         SoundManager.Instance.PlaySfx(SoundType.Click);
         FadeOut();
-        Singleton<GameManager>.Instance.SetObjectsVisible(false);
+        GameManager.Instance.SetObjectsVisible(false);
 
-        Singleton<GUIManager>.Instance.ShowMainMenu();
+        GUIManager.Instance.ShowMainMenu();
     }
 
     public void BtnRematch()
     {
         SoundManager.Instance.PlaySfx(SoundType.Click);
         FadeOut();
-        Singleton<GameManager>.Instance.Rematch();
+        GameManager.Instance.Rematch();
     }
     
     public void FadeIn(Team teamWin)

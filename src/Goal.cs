@@ -6,7 +6,7 @@ public class Goal : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D col)
     {
-        if (Singleton<GameManager>.Instance.gamestate != GameState.GamePlay)
+        if (GameManager.Instance.gamestate != GameState.GamePlay)
             return;
 
         Vector3 directionToNewPosition = transform.InverseTransformPoint(Vector3.zero);
@@ -17,11 +17,11 @@ public class Goal : MonoBehaviour
             {//Avoid get goal whencollider with Character
                 if (team == Team.Left)
                 {
-                    Singleton<GameManager>.Instance.RightTeamGoal();
+                    GameManager.Instance.RightTeamGoal();
                 }
                 else
                 {
-                    Singleton<GameManager>.Instance.LeftTeamGoal();
+                    GameManager.Instance.LeftTeamGoal();
                 }
             }
         }

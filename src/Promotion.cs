@@ -265,14 +265,14 @@ public class Promotion : Singleton<Promotion>
         string url = string.Empty;
         url = IsIphonePlatform() ? IOSURL + currentGame.iosID : ANDROIDURL + currentGame.androidID;
 
-        Singleton<UnityAnalytics>.Instance.OnClickPromotion("YES");
+        UnityAnalytics.Instance.OnClickPromotion("YES");
         UnityEngine.Application.OpenURL(url);
         HidePopup();
     }
 
     void OnClickedNo()
     {
-        Singleton<UnityAnalytics>.Instance.OnClickPromotion("NO");
+        UnityAnalytics.Instance.OnClickPromotion("NO");
         HidePopup();
     }
 

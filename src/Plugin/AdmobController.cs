@@ -71,12 +71,12 @@ namespace Plugin
 
         private void HandleAdOpening(object sender, EventArgs args)
         {
-            Singleton<GameManager>.Instance.CheckTimeScaleWhenShowAds();
+            GameManager.Instance.CheckTimeScaleWhenShowAds();
         }
 
         private void HandleAdClosed(object sender, EventArgs args)
         {
-            Singleton<GameManager>.Instance.CheckTimeScaleWhenCloseAds();
+            GameManager.Instance.CheckTimeScaleWhenCloseAds();
             RequestInterstitial();
         }
     }
