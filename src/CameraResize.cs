@@ -16,11 +16,7 @@ public class CameraResize : MonoBehaviour
     private void ResizeCamera()
     {
         //Calculate ratio
-        Vector3 targetSize = target.bounds.size;
-        float x = target.bounds.size.x;
-        float y = target.bounds.size.y;
-
-        float ratioX = x;
+        float ratioX = target.bounds.size.x;
         float ratioY = ratioX / Camera.main.aspect;
 
         Camera.main.orthographicSize = ratioY / 2;

@@ -9,8 +9,6 @@ public class Goal : MonoBehaviour
         if (GameManager.Instance.gamestate != GameState.GamePlay)
             return;
 
-        Vector3 directionToNewPosition = transform.InverseTransformPoint(Vector3.zero);
-
         if (col.gameObject.CompareTag("BallDetect"))
         {
             if (col.transform.position.y >= 0.6f)

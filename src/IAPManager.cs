@@ -6,14 +6,9 @@ public class IAPManager : Singleton<IAPManager>
 {
     void Awake()
     {
-        IAPController.onPurchaseCompleted
-            = new UnityEngine.Events.UnityAction<IAPPack>(OnPurchasedCompleted);
-
-        IAPController.onPurchaseFailed
-            = new UnityEngine.Events.UnityAction<IAPPack>(OnPurchasedFailed);
-
-        IAPController.onRestoreCompleted
-            = new UnityEngine.Events.UnityAction<bool>(OnRestoreCompleted);
+        IAPController.onPurchaseCompleted = OnPurchasedCompleted;
+        IAPController.onPurchaseFailed = OnPurchasedFailed;
+        IAPController.onRestoreCompleted = OnRestoreCompleted;
     }
 
     void OnPurchasedCompleted(IAPPack pack)

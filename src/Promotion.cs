@@ -262,11 +262,10 @@ public class Promotion : Singleton<Promotion>
 
     void OnClickedYes()
     {
-        string url = string.Empty;
-        url = IsIphonePlatform() ? IOSURL + currentGame.iosID : ANDROIDURL + currentGame.androidID;
+        string url = IsIphonePlatform() ? IOSURL + currentGame.iosID : ANDROIDURL + currentGame.androidID;
 
         UnityAnalytics.Instance.OnClickPromotion("YES");
-        UnityEngine.Application.OpenURL(url);
+        Application.OpenURL(url);
         HidePopup();
     }
 

@@ -50,7 +50,7 @@ public class UnityAnalytics : Singleton<UnityAnalytics>
 
     public void BuyNoAds()
     {
-        Analytics.CustomEvent("BuyNoAds", (IDictionary<string, object>)null);
+        Analytics.CustomEvent("BuyNoAds", null);
     }
 
     public void WatchVideoAds(int id)
@@ -64,6 +64,6 @@ public class UnityAnalytics : Singleton<UnityAnalytics>
 
     public void RestoreIAP()
     {
-        Analytics.CustomEvent("RestoreIAP", (IDictionary<string, object>)null);
+        Analytics.CustomEvent("RestoreIAP", null);
     }
 }
