@@ -42,7 +42,7 @@ public class Ball : MonoBehaviour
         if (GameManager.Instance.gamestate == GameState.GamePlay)
         {
             // Only checked during play; leaving the court in any other state changes nothing.
-            if (transform.position.x > 6.3f || transform.position.x < -6.3f)
+            if (transform.position.x > GameManager.LIMIT_RIGHT || transform.position.x < GameManager.LIMIT_LEFT)
             {
                 GameManager.Instance.ChangeGameState(GameState.OutOfBound, GameMode.OnePlayer);
             }
