@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-// Jobs 4 and 12 to 21: unlocks, settings, ads, purchases, links, sharing, promotion and data.
+// Unlocks, settings, ads, purchases, links, sharing, promotion and data.
 public class MenuTests : GameTest
 {
     [Fact]

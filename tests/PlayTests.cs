@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 to 11: the launch, the matches and what happens in play.
+// The launch, the matches and what happens in play.
 public class PlayTests : GameTest
 {
     [Fact]
